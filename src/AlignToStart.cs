@@ -50,11 +50,12 @@ public class AlignToStart : MonoBehaviour {
 		
 		centerCountdownX = Screen.width * 0.50f - Screen.width * 0.08f * 0.5f;
 		
-		// Any ratio up to 1.925 puts the countdown at 74% of the screen height.
-		if((screenRatio - 1.775) <= 0.15f) {
+		// 16:9 screens (1.775, give or take 0.15) put the countdown at 74% of the screen height,
+		// 3:2 screens (1.5, give or take 0.15) at 72%, and any other ratio at 69%.
+		if(Mathf.Abs(screenRatio - 1.775f) <= 0.15f) {
 			centerCountdownY = Screen.height * 0.74f - Screen.width * 0.08f * 0.5f;
 		}
-		else if ((screenRatio - 1.5f) <= 0.15) {
+		else if (Mathf.Abs(screenRatio - 1.5f) <= 0.15) {
 			centerCountdownY = Screen.height * 0.72f - Screen.width * 0.08f * 0.5f;
 		}
 		else {
