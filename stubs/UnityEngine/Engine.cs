@@ -36,10 +36,7 @@ namespace UnityEngine {
 		// FixedUpdate, Update, coroutines, animations and OnGUI.
 		public static void Frame() {
 			Time.time = (float)(frame / 60.0);
-			List<MonoBehaviour> live = new List<MonoBehaviour>();
-			foreach (GameObject obj in objects)
-				if (obj.activeSelf)
-					live.AddRange(obj.GetComponents<MonoBehaviour>());
+			List<MonoBehaviour> live = Live<MonoBehaviour>();
 
 			foreach (MonoBehaviour behaviour in live) {
 				if (behaviour.enabled && !behaviour.started) {
@@ -57,15 +54,22 @@ namespace UnityEngine {
 				}
 			}
 
-			foreach (GameObject obj in objects)
-				if (obj.activeSelf)
-					foreach (Animation animation in obj.GetComponents<Animation>())
-						if (animation.enabled)
-							animation.Advance(Time.deltaTime);
+			foreach (Animation animation in Live<Animation>())
+				if (animation.enabled)
+					animation.Advance(Time.deltaTime);
 
 			GUI.drawn.Clear();
 			Each(live, "OnGUI");
 			frame++;
+		}
+
+		// The components of the active objects.
+		static List<T> Live<T>() where T : Component {
+			List<T> live = new List<T>();
+			foreach (GameObject obj in objects)
+				if (obj.activeSelf)
+					live.AddRange(obj.GetComponents<T>());
+			return live;
 		}
 
 		static void Each(List<MonoBehaviour> live, string methodName) {
@@ -85,11 +89,9 @@ namespace UnityEngine {
 		// Unloads the scene, as a level load or the app closing does: OnDisable on each enabled
 		// behaviour.
 		public static void Close() {
-			foreach (GameObject obj in objects.ToArray())
-				if (obj.activeSelf)
-					foreach (MonoBehaviour behaviour in obj.GetComponents<MonoBehaviour>())
-						if (behaviour.enabled)
-							behaviour.Call("OnDisable");
+			foreach (MonoBehaviour behaviour in Live<MonoBehaviour>())
+				if (behaviour.enabled)
+					behaviour.Call("OnDisable");
 			objects.Clear();
 			routines.Clear();
 		}
