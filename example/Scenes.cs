@@ -59,10 +59,10 @@ public static class Scenes {
 
 		if (l13) {
 			AirBrakeL13 flaps = aircraft.AddComponent<AirBrakeL13>();
-			flaps.flapRightTModel = new GameObject("FlapRightT").transform;
-			flaps.flapRightBModel = new GameObject("FlapRightB").transform;
-			flaps.flapLeftTModel = new GameObject("FlapLeftT").transform;
-			flaps.flapLeftBModel = new GameObject("FlapLeftB").transform;
+			flaps.flapRightTModel = Flap("FlapRightT");
+			flaps.flapRightBModel = Flap("FlapRightB");
+			flaps.flapLeftTModel = Flap("FlapLeftT");
+			flaps.flapLeftBModel = Flap("FlapLeftB");
 			// The aerofoils are hidden while the flaps are up.
 			flaps.flapsAerofoilRightT = Hidden("AerofoilRightT");
 			flaps.flapsAerofoilRightB = Hidden("AerofoilRightB");
@@ -96,6 +96,13 @@ public static class Scenes {
 		GameObject obj = new GameObject(name);
 		obj.SetActive(false);
 		return obj;
+	}
+
+	// The flap models rest tilted 5 degrees up, as they sit in the wing.
+	static Transform Flap(string name) {
+		Transform flap = new GameObject(name).transform;
+		flap.localRotation = Quaternion.Euler(-5, 0, 0);
+		return flap;
 	}
 
 	// Each panel's clip is named like its object, as AirBrakes747 looks it up.

@@ -76,15 +76,14 @@ public class AirBrakeL13 : MonoBehaviour {
 			currentTargetLeftT = flapLeftTModel.localRotation;
 			currentTargetLeftB = flapLeftBModel.localRotation;
 			
-			// setOnce is raised by each toggle, so the flap offset is worked out only on the first
-			// frame after it. Without the flag, flapsDownAngleInRad would be added on every frame
-			// and the target would keep growing.
+			// setOnce is raised by each toggle, so the flap setting is made only on the first
+			// frame after it.
 			if (setOnce == true) {
 				setOnce = false;
-				currentFlapSettingRT = currentTargetRightT.x + flapsDownAngleInRad;
-				currentFlapSettingRB = currentTargetRightB.x + flapsDownAngleInRad;
-				currentFlapSettingLT = currentTargetLeftT.x + flapsDownAngleInRad;
-				currentFlapSettingLB = currentTargetLeftB.x + flapsDownAngleInRad;
+				currentFlapSettingRT = flapsDownAngleInRad;
+				currentFlapSettingRB = flapsDownAngleInRad;
+				currentFlapSettingLT = flapsDownAngleInRad;
+				currentFlapSettingLB = flapsDownAngleInRad;
 			}
 		}
 		else {
@@ -95,7 +94,7 @@ public class AirBrakeL13 : MonoBehaviour {
 			
 			if (setOnce == true) {
 				setOnce = false;
-				// With the flaps off, the target's x component goes back to 0.
+				// With the flaps off, the flap angle goes back to 0: the target is the rest rotation.
 				currentFlapSettingRT = 0.0f;
 				currentFlapSettingRB = 0.0f;
 				currentFlapSettingLT = 0.0f;
@@ -104,18 +103,18 @@ public class AirBrakeL13 : MonoBehaviour {
 			
 		}
 		
-		currentTargetRightT.x = currentFlapSettingRT;
-		currentTargetRightB.x = currentFlapSettingRB;
-		currentTargetLeftT.x = currentFlapSettingLT;
-		currentTargetLeftB.x = currentFlapSettingLB;
+		currentTargetRightT = initalRotRightT * Quaternion.Euler(currentFlapSettingRT * Mathf.Rad2Deg, 0, 0);
+		currentTargetRightB = initalRotRightB * Quaternion.Euler(currentFlapSettingRB * Mathf.Rad2Deg, 0, 0);
+		currentTargetLeftT = initalRotLeftT * Quaternion.Euler(currentFlapSettingLT * Mathf.Rad2Deg, 0, 0);
+		currentTargetLeftB = initalRotLeftB * Quaternion.Euler(currentFlapSettingLB * Mathf.Rad2Deg, 0, 0);
 		
-		// Unity clamps the Slerp factor to the range 0 to 1. Time.time*0.003 counts from game
-		// start, so at 10 s each frame moves 3% of the way, and after about 333 s the flaps jump
-		// straight to their target.
-		flapRightTModel.localRotation = Quaternion.Slerp(flapRightTModel.localRotation, currentTargetRightT, Time.time*0.003f);
-		flapRightBModel.localRotation = Quaternion.Slerp(flapRightBModel.localRotation, currentTargetRightB, Time.time*0.003f);
-		flapLeftTModel.localRotation = Quaternion.Slerp(flapLeftTModel.localRotation, currentTargetLeftT, Time.time*0.003f);
-		flapLeftBModel.localRotation = Quaternion.Slerp(flapLeftBModel.localRotation, currentTargetLeftB, Time.time*0.003f);
+		// The targets turn the rest rotations about the flap's x axis by the setting, in radians.
+		// Each frame moves a share of the way that grows with the frame's length, so the flaps
+		// close about 95% of the gap each second, whenever they are toggled.
+		flapRightTModel.localRotation = Quaternion.Slerp(flapRightTModel.localRotation, currentTargetRightT, Time.deltaTime*3f);
+		flapRightBModel.localRotation = Quaternion.Slerp(flapRightBModel.localRotation, currentTargetRightB, Time.deltaTime*3f);
+		flapLeftTModel.localRotation = Quaternion.Slerp(flapLeftTModel.localRotation, currentTargetLeftT, Time.deltaTime*3f);
+		flapLeftBModel.localRotation = Quaternion.Slerp(flapLeftBModel.localRotation, currentTargetLeftB, Time.deltaTime*3f);
 	}
 	
 	private void FlapsSwitch() {

@@ -525,7 +525,11 @@ public class MainMenuManager : MonoBehaviour {
 	public void fadeInSetup()
 	{
 		// Builds the state buttons again from the current prefs, so their first image matches the
-		// stored setting each time the setup screen opens.
+		// stored setting each time the setup screen opens. The last ones are destroyed first, so
+		// they don't pile up in the toolkit.
+		controlsButton.destroy();
+		musicButton.destroy();
+		soundButton.destroy();
 		setupStateButtons();
 		controlsButton.disabled = false;
 		musicButton.disabled = false;

@@ -18,8 +18,8 @@ public class Windturbine : MonoBehaviour
 
     void Update()
     {
-        // The modulo wraps only this frame's step; angle itself keeps growing.
-        angle += Time.deltaTime * speed % 360;
+        // Wrapping at 360 keeps the angle small, so it stays precise in long runs.
+        angle = (angle + Time.deltaTime * speed) % 360;
         transform.localEulerAngles = new Vector3(0, 0, angle);
     }
 

@@ -25,10 +25,11 @@ public class FlightTests {
 		string output = Run("flight L13", "airbrake", "wait 2");
 		Assert.Contains("air brake on", output);
 		Assert.True(Find("AerofoilLeftB").activeSelf);
-		Assert.InRange(Find("FlapRightT").transform.localRotation.x, 0.05f, 0.36f);
+		// 0.35 rad, about 20 degrees, down from the rest tilt of -5: x = sin(15 / 2 degrees).
+		Assert.InRange(Find("FlapRightT").transform.localRotation.x, 0.128f, 0.134f);
 		Run("flight L13", "airbrake", "wait 2", "airbrake", "wait 3");
 		Assert.False(Find("AerofoilLeftB").activeSelf);
-		Assert.InRange(Find("FlapRightT").transform.localRotation.x, 0, 0.05f);
+		Assert.InRange(Find("FlapRightT").transform.localRotation.x, -0.045f, -0.042f);
 	}
 
 	[Fact]

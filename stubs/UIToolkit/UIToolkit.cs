@@ -36,13 +36,19 @@ public class UIElement {
 	public Vector3 position;
 	public UIEdgeOffsets highlightedTouchOffsets;
 
+	readonly UIToolkit toolkit;
 	float alphaFrom, alphaTarget, alphaStart, alphaDuration;
 	Func<float, float> alphaEasing;
 
 	protected UIElement(UIToolkit toolkit, string image, int x, int y) {
+		this.toolkit = toolkit;
 		this.image = image;
 		position = new Vector3(x, y, 0);
 		toolkit.elements.Add(this);
+	}
+
+	public void destroy() {
+		toolkit.elements.Remove(this);
 	}
 
 	// Positions are pixels from the screen's top left corner, given as fractions of the screen.

@@ -72,6 +72,15 @@ namespace UnityEngine {
 			return v + t * q.w + Vector3.Cross(axis, t);
 		}
 
+		// Turns by b, then by a.
+		public static Quaternion operator *(Quaternion a, Quaternion b) {
+			return new Quaternion(
+				a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
+				a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x,
+				a.w * b.z + a.x * b.y - a.y * b.x + a.z * b.w,
+				a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+		}
+
 		// Unity's order: z first, then x, then y, in degrees.
 		public static Quaternion Euler(float x, float y, float z) {
 			double rad = Math.PI / 360;
@@ -140,6 +149,8 @@ namespace UnityEngine {
 	}
 
 	public static class Mathf {
+		public const float Rad2Deg = (float)(180 / Math.PI);
+
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
 		internal static float Clamp01(float f) { return Math.Clamp(f, 0, 1); }
