@@ -23,9 +23,9 @@ public class AudioOptions : MonoBehaviour {
 
         // The stored flag means music is off, so it reads inverted here; an unset key reads false
         // and music plays.
-        bool flag = PlayerPrefs.GetBool("Music");
+        bool musicOff = PlayerPrefs.GetBool("Music");
 
-        if (flag == false)
+        if (musicOff == false)
         {
             stopMusic();
             PlayerPrefs.SetBool("Music", true);
@@ -42,9 +42,9 @@ public class AudioOptions : MonoBehaviour {
 
     public void onMusicStart() 
     {
-        bool flag = PlayerPrefs.GetBool("Music");
+        bool musicOff = PlayerPrefs.GetBool("Music");
 
-        if (flag == true)
+        if (musicOff == true)
         {
             stopMusic();
         }
@@ -57,9 +57,9 @@ public class AudioOptions : MonoBehaviour {
 
     public void toggleSound()
     {
-        bool flag = PlayerPrefs.GetBool("Sound");
+        bool soundOff = PlayerPrefs.GetBool("Sound");
 
-        if (flag == false) {
+        if (soundOff == false) {
             AudioListener.volume = 0;
             PlayerPrefs.SetBool("Sound", true);
         } else {
@@ -74,9 +74,9 @@ public class AudioOptions : MonoBehaviour {
     {
         // Same inverted rule as Music: true means muted, and volume 0 silences every source heard
         // by the listener.
-        bool flag = PlayerPrefs.GetBool("Sound");
+        bool soundOff = PlayerPrefs.GetBool("Sound");
 
-        if (flag == true){
+        if (soundOff == true){
             AudioListener.volume = 0;
         } else {
             AudioListener.volume = 1;
