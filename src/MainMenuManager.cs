@@ -374,10 +374,10 @@ public class MainMenuManager : MonoBehaviour {
 	{
 		
 		//controls
-		string[] controlsMusicUp = {"tiltOnUp.png", "touchOnUp.png"};
-		string[] controlsMusicDown = {"tiltOnUp.png", "touchOnUp.png"};
-		setupStateStringArrays("Controls", controlsMusicUp, controlsMusicDown);
-		controlsButton = UIStateButton.create(menuToolkit,controlsMusicUp,controlsMusicDown,0 ,0 );
+		string[] controlsUp = {"tiltOnUp.png", "touchOnUp.png"};
+		string[] controlsDown = {"tiltOnUp.png", "touchOnUp.png"};
+		setupStateStringArrays("Controls", controlsUp, controlsDown);
+		controlsButton = UIStateButton.create(menuToolkit,controlsUp,controlsDown,0 ,0 );
 		controlsButton.scale = scaleVector;
 		controlsButton.highlightedTouchOffsets = new UIEdgeOffsets(30);
 		controlsButton.positionFromTopLeft(.34f, 0.15f);
