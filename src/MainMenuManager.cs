@@ -127,12 +127,6 @@ public class MainMenuManager : MonoBehaviour {
 	{
 		screenRatio = Screen.width/(float)Screen.height;
 		
-		Vector3 scaleVectorOld = new Vector3(1,1,1);
-		if(Screen.width < 1280)
-		{
-			scaleVectorOld = new Vector3(Screen.width/1280f, Screen.width/1280f, 1);
-		}
-		
 		// Art is scaled against a 1280-wide layout below 2048 pixels, and against 2560 at or above
 		// it. For example, 1920 wide gives 1.5, and 2048 wide gives 0.8. So the scale drops when
 		// crossing 2048.
@@ -599,7 +593,7 @@ public class MainMenuManager : MonoBehaviour {
 			// Stores 2 under "LoadLevel", then switches to "LoadScene" asynchronously. The main
 			// buttons are already disabled by fadeOutMain, so further taps are ignored.
 			PlayerPrefs.SetInt("LoadLevel", 2);
-			AsyncOperation async = Application.LoadLevelAsync("LoadScene");
+			Application.LoadLevelAsync("LoadScene");
 		
 	}
 	

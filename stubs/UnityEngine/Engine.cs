@@ -120,9 +120,6 @@ namespace UnityEngine {
 		}
 	}
 
-	public class AsyncOperation {
-	}
-
 	public class WaitForSeconds {
 		internal readonly float seconds;
 
@@ -141,10 +138,9 @@ namespace UnityEngine {
 
 		// Only the scripts' own scenes are built here, so the level itself is not loaded: the
 		// current scene closes.
-		public static AsyncOperation LoadLevelAsync(string levelName) {
+		public static void LoadLevelAsync(string levelName) {
 			Console.WriteLine("level loaded: " + levelName);
 			Engine.running = false;
-			return new AsyncOperation();
 		}
 
 		public static void Quit() {
