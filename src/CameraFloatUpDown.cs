@@ -6,14 +6,14 @@ public class CameraFloatUpDown : MonoBehaviour {
 		startPosition = transform.position;
 		targetPos = transform.position;
 		
-		startRotation = transform.forward;
-		targetRot = startRotation;
+		startDirection = transform.forward;
+		targetDirection = startDirection;
 	}
 	
 	private Vector3 startPosition;
-	private Vector3 startRotation;
+	private Vector3 startDirection;
 	private Vector3 targetPos;
-	private Vector3 targetRot;
+	private Vector3 targetDirection;
 	
 	void FixedUpdate () {
 				
@@ -26,7 +26,7 @@ public class CameraFloatUpDown : MonoBehaviour {
 				(Random.value - 0.5f) * 3.0f,
 				(Random.value - 0.5f) * 3.0f	);
 			
-			targetRot = startRotation + new Vector3(
+			targetDirection = startDirection + new Vector3(
 				(Random.value - 0.5f) * 0.1f, 
 				(Random.value - 0.5f) * 0.1f,
 				(Random.value - 0.5f) * 0.1f	);
@@ -36,7 +36,7 @@ public class CameraFloatUpDown : MonoBehaviour {
 			// Each step covers 0.3*deltaTime of the remaining gap, so the motion slows as the
 			// camera nears the target.
 			transform.position = Vector3.Slerp(transform.position, targetPos, Time.deltaTime * 0.3f);
-			transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(targetRot), Time.deltaTime * 0.2f);
+			transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(targetDirection), Time.deltaTime * 0.2f);
 		}
 	}
 }
