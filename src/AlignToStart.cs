@@ -11,7 +11,7 @@ public class AlignToStart : MonoBehaviour {
 	
 	public Font countFont;
 	private GUIStyle countDownStyle;
-	private GUIStyle countDownBlackStyle;
+	private GUIStyle countDownEdgeStyle;
 	
 	private Vector3 initialPos;
 	private Quaternion initialRot;
@@ -125,11 +125,11 @@ public class AlignToStart : MonoBehaviour {
 			countDownStyle.normal.textColor = Color.white;
 			countDownStyle.font = countFont;
 		
-			countDownBlackStyle = new GUIStyle(GUI.skin.label);
-			countDownBlackStyle.alignment = TextAnchor.MiddleCenter;
-			countDownBlackStyle.fontSize = (int)(Screen.width/25.0f);
-			countDownBlackStyle.normal.textColor = Color.blue;
-			countDownBlackStyle.font = countFont;
+			countDownEdgeStyle = new GUIStyle(GUI.skin.label);
+			countDownEdgeStyle.alignment = TextAnchor.MiddleCenter;
+			countDownEdgeStyle.fontSize = (int)(Screen.width/25.0f);
+			countDownEdgeStyle.normal.textColor = Color.blue;
+			countDownEdgeStyle.font = countFont;
 		
 			movableRect = new Rect(centerMoveableX,centerMoveableY,Screen.width * 0.08f,Screen.width*0.08f);
 		}
@@ -153,7 +153,7 @@ public class AlignToStart : MonoBehaviour {
 						if(Mathf.Abs(Input.acceleration.z - Input.acceleration.y)<0.5f) {
 							// The slightly larger blue label is drawn first so it shows as an edge
 							// around the white digits.
-							GUI.Label(new Rect(centerCountdownX, centerCountdownY, Screen.width * 0.0825f,Screen.width*0.083f), countDownToStart.ToString(), countDownBlackStyle);
+							GUI.Label(new Rect(centerCountdownX, centerCountdownY, Screen.width * 0.0825f,Screen.width*0.083f), countDownToStart.ToString(), countDownEdgeStyle);
 							GUI.Label(new Rect(centerCountdownX, centerCountdownY, Screen.width * 0.08f,Screen.width*0.08f), countDownToStart.ToString(), countDownStyle);
 							
 							// One step per second. At 1 the aircraft launches and the count drops
@@ -177,7 +177,7 @@ public class AlignToStart : MonoBehaviour {
 				
 				}
 				else {
-						GUI.Label(new Rect(centerCountdownX, centerCountdownY, Screen.width * 0.0825f,Screen.width*0.083f), countDownToStart.ToString(), countDownBlackStyle);
+						GUI.Label(new Rect(centerCountdownX, centerCountdownY, Screen.width * 0.0825f,Screen.width*0.083f), countDownToStart.ToString(), countDownEdgeStyle);
 						GUI.Label(new Rect(centerCountdownX, centerCountdownY, Screen.width * 0.08f,Screen.width*0.08f), countDownToStart.ToString(), countDownStyle);
 							
 							if(timeCountDown < Time.time) {
