@@ -39,7 +39,7 @@ public class AlignToStart : MonoBehaviour {
 	void Start(){
         // This runs only once per object, so the default 5 becomes about 2.63.
         initialSpeed /= 1.9f;
-		screenRatio = (float)Screen.width / (float)Screen.height;
+		screenRatio = (float)Screen.width / Screen.height;
 		
 		// Subtracting half the square's side centres each square, and every square is sized from
 		// the screen width. At 1920x1080 the crosshair is 153.6 px, with x = 960 - 76.8 = 883.2.
