@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-// The flight scene's jobs, each through the scripts as the example joins them.
+// What the flight scene does, each through the scripts as the example joins them.
 public class FlightTests {
 
 	[Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-// The menu scene's jobs, each through the scripts as the example joins them.
+// What the menu scene does, each through the scripts as the example joins them.
 public class MenuTests {
 
 	static string[] mainButtons = { "PlayUp.png", "StatsUp.png", "OptionsUp.png", "MoreGamesUp.png", "facebookUp.png", "twitterUp.png", "googleUp.png" };

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-// The rules the jobs rest on.
+// The rules the menu and the flight rest on.
 public class RuleTests {
 
 	static string Countdown(params string[] commands) {
